@@ -1386,7 +1386,7 @@ namespace Золотая_арифметика_1 {
             this.Button5.Visible = false;
             this.Button6.Visible = false;
             this.Button7.Visible = false;
-            this.m = new Bitmap(this.Button3.ClientRectangle.Width, this.Button3.ClientRectangle.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            this.m = new Bitmap(this.Button3.ClientRectangle.Width, this.Button3.ClientRectangle.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             this.g = Graphics.FromImage(this.m);
             this.g.Clear(SystemColors.Control);
             this.n = 80;
@@ -1619,10 +1619,7 @@ namespace Золотая_арифметика_1 {
             this.b11++;
             bool flag = true;
             for (int i = Strings.Len(this.TextBox1.Text); i >= 1; i += -1) {
-                flag &= (Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) >= 0x30) & (Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) <= 0x39);
-                if (i == 1) {
-                    flag |= Strings.Asc(Strings.GetChar(this.TextBox1.Text, 1)) == 0x2d;
-                }
+                flag &= ((Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) >= 0x30) & (Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) <= 0x39)) | ((i == 1) & (Strings.Asc(Strings.GetChar(this.TextBox1.Text, 1)) == 0x2d));
             }
             if ((((Operators.CompareString(this.TextBox1.Text, "", false) != 0) & (Strings.Len(this.TextBox1.Text) <= 3)) & flag)) {
                 if (this.t1 == 80) {
