@@ -181,15 +181,16 @@ public class Form1Tests {
     [Fact]
     public void Clock() {
         using var f = Started();
-        Call(f, "Timer2_Tick", null, null);
+        void TickTo(int seconds) {
+            while (Field<int>(f, "tiks") < seconds) {
+                Call(f, "Timer2_Tick", null, null);
+            }
+        }
+        TickTo(1);
         Assert.Equal("00:01", f.Label11.Text);
-        for (int i = 1; i < 125; i++) {
-            Call(f, "Timer2_Tick", null, null);
-        }
+        TickTo(125);
         Assert.Equal("02:05", f.Label11.Text);
-        for (int i = 125; i < 3600; i++) {
-            Call(f, "Timer2_Tick", null, null);
-        }
+        TickTo(3600);
         Assert.Equal("много", f.Label11.Text);
         Assert.False(f.Timer2.Enabled);
     }
