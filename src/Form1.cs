@@ -1613,13 +1613,13 @@ namespace Золотая_арифметика_1 {
         }
         /// <summary>
         /// Accepts only non-empty input of up to three characters made of digits, where a leading
-        /// '-' is also allowed. Anything else clears the box.
+        /// '-' before them is also allowed. Anything else clears the box.
         /// </summary>
         private void Button11_Click(object sender, EventArgs e) {
             this.b11++;
             bool flag = true;
             for (int i = Strings.Len(this.TextBox1.Text); i >= 1; i += -1) {
-                flag &= ((Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) >= 0x30) & (Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) <= 0x39)) | ((i == 1) & (Strings.Asc(Strings.GetChar(this.TextBox1.Text, 1)) == 0x2d));
+                flag &= ((Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) >= 0x30) & (Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) <= 0x39)) | (((i == 1) & (Strings.Len(this.TextBox1.Text) > 1)) & (Strings.Asc(Strings.GetChar(this.TextBox1.Text, 1)) == 0x2d));
             }
             if ((((Operators.CompareString(this.TextBox1.Text, "", false) != 0) & (Strings.Len(this.TextBox1.Text) <= 3)) & flag)) {
                 if (this.t1 == 80) {

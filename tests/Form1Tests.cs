@@ -115,6 +115,7 @@ public class Form1Tests {
     [InlineData("ab", false)]
     [InlineData("1a", false)]
     [InlineData("1234", false)]
+    [InlineData("-", false)]
     [InlineData("-a", false)]
     [InlineData("-ab", false)]
     [InlineData("-5x", false)]
