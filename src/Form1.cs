@@ -820,7 +820,7 @@ namespace Золотая_арифметика_1 {
         /// colour give a shadow. Each tick moves the text 4 px left from x=600, and the timer stops
         /// once the text's left edge passes the point where it is centred in 800 px.
         /// </summary>
-        private void iii() {
+        private void DrawFrame() {
             this.g.Clear(SystemColors.Control);
             this.g.DrawString(this.st5, this.f, Brushes.LemonChiffon, (float)(this.x - 2), (float)(this.y - 2));
             this.g.DrawString(this.st5, this.f, Brushes.Firebrick, (float)(this.x + 3), (float)(this.y + 3));
@@ -992,7 +992,7 @@ namespace Золотая_арифметика_1 {
             this.st5 = Strings.Replace(this.st5, "]", ")", 1, -1, CompareMethod.Binary);
             this.st5 = Strings.Replace(this.st5, "/", Conversions.ToString(Strings.Chr(150)), 1, -1, CompareMethod.Binary);
             this.st5 = Strings.Replace(this.st5, ".", "+", 1, -1, CompareMethod.Binary);
-            // Estimates the text width at 32 px per character. iii uses it to decide when the
+            // Estimates the text width at 32 px per character. DrawFrame uses it to decide when the
             // scrolling text is centred.
             this.w = Strings.Len(this.st5) * 0x20;
             this.x = 600;
@@ -1141,8 +1141,8 @@ namespace Золотая_арифметика_1 {
             }
             // InStr returns the first occurrence. This is why Button1_Click renames a repeated '+'
             // or minus token to '#' or '!'.
-            int num3 = Strings.InStr(this.st13, Conversions.ToString(Strings.GetChar(this.st, d)), CompareMethod.Binary);
-            return checked(num3 * 0x20 - 0x16);
+            int pos = Strings.InStr(this.st13, Conversions.ToString(Strings.GetChar(this.st, d)), CompareMethod.Binary);
+            return checked(pos * 0x20 - 0x16);
         }
         /// <summary>
         /// Reorders an operator string so that up to two '*' or ':' move to the front, leftmost
@@ -1154,24 +1154,24 @@ namespace Золотая_арифметика_1 {
             string left = st2;
             st2 = "";
             int pos = 0;
-            int num = 1;
+            int pass = 1;
             do {
-                int index = Strings.InStr(left, "*", CompareMethod.Binary);
-                int num7 = Strings.InStr(left, ":", CompareMethod.Binary);
-                if (((index == 0) & (num7 != 0))) {
-                    pos = num7;
+                int star = Strings.InStr(left, "*", CompareMethod.Binary);
+                int colon = Strings.InStr(left, ":", CompareMethod.Binary);
+                if (((star == 0) & (colon != 0))) {
+                    pos = colon;
                 }
-                if (((index != 0) & (num7 == 0))) {
-                    pos = index;
+                if (((star != 0) & (colon == 0))) {
+                    pos = star;
                 }
-                if (((index != 0) & (num7 != 0))) {
-                    if ((index < num7)) {
-                        pos = index;
+                if (((star != 0) & (colon != 0))) {
+                    if ((star < colon)) {
+                        pos = star;
                     } else {
-                        pos = num7;
+                        pos = colon;
                     }
                 }
-                if (((index == 0) & (num7 == 0))) {
+                if (((star == 0) & (colon == 0))) {
                     pos = -1;
                 }
                 // Pulls the character at pos to the front, then moves it from the working string
@@ -1186,9 +1186,9 @@ namespace Золотая_арифметика_1 {
                     }
                 }
                 checked {
-                    num++;
+                    pass++;
                 }
-            } while (!(num > 2));
+            } while (!(pass > 2));
             // Whatever remains, such as '+', '-', brackets or marker symbols, keeps its
             // left-to-right order after the hoisted operators.
             st2 += left;
@@ -1217,36 +1217,35 @@ namespace Золотая_арифметика_1 {
                     this.st += this.mas[i];
                 }
             }
-            // num5/num7 are the first and last '(' and num6/num8 the first and last ')'. Matching
-            // first and last '(' means there is at most one bracket group.
+            // Matching first and last '(' means there is at most one bracket group.
             string left = this.st;
-            int num5 = Strings.InStr(this.st, "(", CompareMethod.Binary);
-            int num6 = Strings.InStr(this.st, ")", CompareMethod.Binary);
-            int num7 = Strings.InStrRev(this.st, "(", -1, CompareMethod.Binary);
-            int num8 = Strings.InStrRev(this.st, ")", -1, CompareMethod.Binary);
-            int num9 = 0;
+            int firstOpen = Strings.InStr(this.st, "(", CompareMethod.Binary);
+            int firstClose = Strings.InStr(this.st, ")", CompareMethod.Binary);
+            int lastOpen = Strings.InStrRev(this.st, "(", -1, CompareMethod.Binary);
+            int lastClose = Strings.InStrRev(this.st, ")", -1, CompareMethod.Binary);
+            int bracketCase = 0;
             // Case 1: there are no brackets at all.
-            if (((num5 == 0) & (num5 == num7))) {
-                num9 = 1;
+            if (((firstOpen == 0) & (firstOpen == lastOpen))) {
+                bracketCase = 1;
             }
             // Case 2: one group that does not start the string. Case 4 is checked later and
             // overrides this when the ')' is also the last character.
-            if ((((num5 != 0) && (num5 != 1)) & (num5 == num7))) {
-                num9 = 2;
+            if ((((firstOpen != 0) && (firstOpen != 1)) & (firstOpen == lastOpen))) {
+                bracketCase = 2;
             }
             // Case 3: the group opens the expression.
-            if (((num5 == 1) & (num5 == num7))) {
-                num9 = 3;
+            if (((firstOpen == 1) & (firstOpen == lastOpen))) {
+                bracketCase = 3;
             }
-            if ((((num5 != 0) && (num5 != 1)) & (num6 == Strings.Len(left)) & (num5 == num7))) {
-                num9 = 4;
+            if ((((firstOpen != 0) && (firstOpen != 1)) & (firstClose == Strings.Len(left)) & (firstOpen == lastOpen))) {
+                bracketCase = 4;
             }
             // Case 5: two bracket groups. The code assumes they are separated by exactly one
             // operator just after the first ')'.
-            if ((((num5 != 0) & (num7 != 0)) & (num5 != num7))) {
-                num9 = 5;
+            if ((((firstOpen != 0) & (lastOpen != 0)) & (firstOpen != lastOpen))) {
+                bracketCase = 5;
             }
-            switch ((num9 - 1)) {
+            switch ((bracketCase - 1)) {
                 case 0:
                     left = this.Poraydok(left);
                     break;
@@ -1255,29 +1254,29 @@ namespace Золотая_арифметика_1 {
                 // precedence.
                 case 1:
                     checked {
-                        left = this.Poraydok(Strings.Mid(left, num5 + 1, num6 - num5 - 1)) + this.Poraydok(Strings.Mid(left, 1, num5 - 1) + Strings.Mid(left, num6 + 1, Strings.Len(left) - num6));
+                        left = this.Poraydok(Strings.Mid(left, firstOpen + 1, firstClose - firstOpen - 1)) + this.Poraydok(Strings.Mid(left, 1, firstOpen - 1) + Strings.Mid(left, firstClose + 1, Strings.Len(left) - firstClose));
                     }
                     break;
 
                 case 2:
                     checked {
-                        left = this.Poraydok(Strings.Mid(left, num5 + 1, num6 - num5 - 1)) + this.Poraydok(Strings.Mid(left, num6 + 1, Strings.Len(left) - num6));
+                        left = this.Poraydok(Strings.Mid(left, firstOpen + 1, firstClose - firstOpen - 1)) + this.Poraydok(Strings.Mid(left, firstClose + 1, Strings.Len(left) - firstClose));
                     }
                     break;
 
                 case 3:
                     checked {
-                        left = this.Poraydok(Strings.Mid(left, num5 + 1, num6 - num5 - 1)) + this.Poraydok(Strings.Mid(left, 1, num5 - 1));
+                        left = this.Poraydok(Strings.Mid(left, firstOpen + 1, firstClose - firstOpen - 1)) + this.Poraydok(Strings.Mid(left, 1, firstOpen - 1));
                     }
                     break;
 
-                // num10 is the operator joining the two groups. Both groups are ordered first and
+                // joiner is the operator joining the two groups. Both groups are ordered first and
                 // the joining operator comes last. The brackets still inside the pieces are
                 // stripped below.
                 case 4: {
-                        int num10 = num6 + 1;
+                        int joiner = firstClose + 1;
                         checked {
-                            left = this.Poraydok(Strings.Mid(left, 1, num10 - 1)) + this.Poraydok(Strings.Mid(left, num10 + 1, Strings.Len(left) - num10)) + Conversions.ToString(Strings.GetChar(left, num10));
+                            left = this.Poraydok(Strings.Mid(left, 1, joiner - 1)) + this.Poraydok(Strings.Mid(left, joiner + 1, Strings.Len(left) - joiner)) + Conversions.ToString(Strings.GetChar(left, joiner));
                         }
                         break;
                     }
@@ -1414,27 +1413,27 @@ namespace Золотая_арифметика_1 {
             int num = 1;
             int n = this.n;
             for (int i = num; i <= n; i++) {
-                int num3;
+                int repeat;
                 do {
-                    num3 = 0;
+                    repeat = 0;
                     // Rnd is in [0,1), so Fix(n*Rnd)+1 lies in 1..n.
                     this.a[i] = (int)Math.Round((double)((float)(Conversion.Fix((float)this.n * VBMath.Rnd()) + 1f)));
                     int num5 = 1;
                     int num6 = i - 1;
                     for (int j = num5; j <= num6; j++) {
                         if (this.a[i] == this.a[j]) {
-                            num3 = 1;
+                            repeat = 1;
                         }
                     }
                 }
-                while (num3 != 0);
+                while (repeat != 0);
             }
         }
         /// <summary>
         /// Redraws the bitmap, then forces Button3 to repaint it through Button3_Paint.
         /// </summary>
         private void Timer1_Tick(object sender, EventArgs e) {
-            this.iii();
+            this.DrawFrame();
             this.Button3.Refresh();
         }
         private void Button3_Paint(object sender, PaintEventArgs e) {
@@ -1533,83 +1532,83 @@ namespace Золотая_арифметика_1 {
                 // tokens, five numbers and four operators, or the later lookups fail.
                 this.mas1 = Strings.Split(this.st9, " ", -1, CompareMethod.Binary);
                 this.st10 = "";
-                int num3 = 0;
+                int token = 0;
                 do {
-                    this.st10 = this.st10 + " " + this.mas1[num3];
+                    this.st10 = this.st10 + " " + this.mas1[token];
                 }
-                while (++num3 <= 8);
+                while (++token <= 8);
             }
             // Four passes, one per operator. Each pass finds the slot (1..7) whose token equals
             // the next character of st, then evaluates it with its two neighbours.
-            int num4 = 1;
+            int step = 1;
             do {
-                int num5 = 1;
+                int slot = 1;
                 do {
                     // Tokens are compared whole against a single character. A '!' or '#' in st
                     // therefore matches only the renamed token, not the other '+' or minus.
-                    if (Operators.CompareString(Conversions.ToString(Strings.GetChar(this.st, num4)), this.mas1[num5], false) == 0) {
-                        pos = num5;
+                    if (Operators.CompareString(Conversions.ToString(Strings.GetChar(this.st, step)), this.mas1[slot], false) == 0) {
+                        pos = slot;
                     }
                 }
-                while (++num5 <= 7);
+                while (++slot <= 7);
                 if (Operators.CompareString(this.mas1[pos], "*", false) == 0) {
                     checked {
-                        this.r[num4] = Conversions.ToInteger(this.mas1[pos - 1]) * Conversions.ToInteger(this.mas1[pos + 1]);
+                        this.r[step] = Conversions.ToInteger(this.mas1[pos - 1]) * Conversions.ToInteger(this.mas1[pos + 1]);
                     }
                 }
                 if (Operators.CompareString(this.mas1[pos], ":", false) == 0) {
                     checked {
                         // This is integer division, so any remainder would be truncated. A zero
                         // divisor throws.
-                        this.r[num4] = Conversions.ToInteger(this.mas1[pos - 1]) / Conversions.ToInteger(this.mas1[pos + 1]);
+                        this.r[step] = Conversions.ToInteger(this.mas1[pos - 1]) / Conversions.ToInteger(this.mas1[pos + 1]);
                     }
                 }
                 if ((((Operators.CompareString(this.mas1[pos], "+", false) == 0) | (Operators.CompareString(this.mas1[pos], "#", false) == 0)))) {
                     checked {
-                        this.r[num4] = Conversions.ToInteger(this.mas1[pos - 1]) + Conversions.ToInteger(this.mas1[pos + 1]);
+                        this.r[step] = Conversions.ToInteger(this.mas1[pos - 1]) + Conversions.ToInteger(this.mas1[pos + 1]);
                     }
                 }
                 // Chr(150) and '!' are treated as subtraction in the same way as '-'.
                 if ((((Operators.CompareString(this.mas1[pos], "-", false) == 0) | (Operators.CompareString(this.mas1[pos], Conversions.ToString(Strings.Chr(150)), false) == 0)) || (Operators.CompareString(this.mas1[pos], "!", false) == 0))) {
                     checked {
-                        this.r[num4] = Conversions.ToInteger(this.mas1[pos - 1]) - Conversions.ToInteger(this.mas1[pos + 1]);
+                        this.r[step] = Conversions.ToInteger(this.mas1[pos - 1]) - Conversions.ToInteger(this.mas1[pos + 1]);
                     }
                 }
                 // The operator slot now holds its result, so a later step that finds this slot
                 // uses the merged value.
-                this.mas1[pos] = Conversions.ToString(Conversion.Str((object)this.r[num4])).TrimStart(new char[0]);
+                this.mas1[pos] = Conversions.ToString(Conversion.Str((object)this.r[step])).TrimStart(new char[0]);
                 // After the first three steps, the result is copied outward over every adjacent
                 // number-like token, meaning digits or a '+' or '-' sign followed by more
                 // characters. The next operator that touches either side then reads the combined
                 // value instead of an original operand. Example: in "2 * 3 + 4", after '*' gives
                 // 6, slots 0 and 2 both become 6, so '+' computes 6+4=10. The fourth step needs no
                 // spreading.
-                if ((((num4 == 1) | (num4 == 2)) | (num4 == 3))) {
-                    int num6 = 1;
-                    while (((((Strings.Asc(this.mas1[pos - num6]) >= 0x30) & (Strings.Asc(this.mas1[pos - num6]) <= 0x39)) || ((Operators.CompareString(Conversions.ToString(Strings.GetChar(this.mas1[pos - num6], 1)), "+", false) == 0) & (Strings.Len(this.mas1[pos - num6]) > 1))) || ((Strings.GetChar(this.mas1[pos - num6], 1) == '-') & (Strings.Len(this.mas1[pos - num6]) > 1)))) {
-                        this.mas1[pos - num6] = this.mas1[pos];
+                if ((((step == 1) | (step == 2)) | (step == 3))) {
+                    int before = 1;
+                    while (((((Strings.Asc(this.mas1[pos - before]) >= 0x30) & (Strings.Asc(this.mas1[pos - before]) <= 0x39)) || ((Operators.CompareString(Conversions.ToString(Strings.GetChar(this.mas1[pos - before], 1)), "+", false) == 0) & (Strings.Len(this.mas1[pos - before]) > 1))) || ((Strings.GetChar(this.mas1[pos - before], 1) == '-') & (Strings.Len(this.mas1[pos - before]) > 1)))) {
+                        this.mas1[pos - before] = this.mas1[pos];
                         checked {
-                            num6++;
+                            before++;
                         }
                         // Stops at index 0 so the scan never reads before the array.
-                        if ((pos - num6) < 0) {
+                        if ((pos - before) < 0) {
                             break;
                         }
                     }
-                    int num7 = 1;
-                    while (((((Strings.Asc(this.mas1[pos + num7]) >= 0x30) & (Strings.Asc(this.mas1[pos + num7]) <= 0x39)) || ((Operators.CompareString(Conversions.ToString(Strings.GetChar(this.mas1[pos + num7], 1)), "+", false) == 0) & (Strings.Len(this.mas1[pos + num7]) > 1))) || ((Strings.GetChar(this.mas1[pos + num7], 1) == '-') & (Strings.Len(this.mas1[pos + num7]) > 1)))) {
-                        this.mas1[pos + num7] = this.mas1[pos];
+                    int after = 1;
+                    while (((((Strings.Asc(this.mas1[pos + after]) >= 0x30) & (Strings.Asc(this.mas1[pos + after]) <= 0x39)) || ((Operators.CompareString(Conversions.ToString(Strings.GetChar(this.mas1[pos + after], 1)), "+", false) == 0) & (Strings.Len(this.mas1[pos + after]) > 1))) || ((Strings.GetChar(this.mas1[pos + after], 1) == '-') & (Strings.Len(this.mas1[pos + after]) > 1)))) {
+                        this.mas1[pos + after] = this.mas1[pos];
                         checked {
-                            num7++;
+                            after++;
                         }
                         // Stops at index 8, the last token read.
-                        if ((pos + num7) > 8) {
+                        if ((pos + after) > 8) {
                             break;
                         }
                     }
                 }
             }
-            while (++num4 <= 4);
+            while (++step <= 4);
         }
         /// <summary>
         /// Accepts only non-empty input of up to three characters made of digits, where a leading
@@ -1672,24 +1671,24 @@ namespace Золотая_арифметика_1 {
         /// ticks gives "02:05". At 60 minutes the display is replaced and the timer stops.
         /// </summary>
         private void Timer2_Tick(object sender, EventArgs e) {
-            string text;
-            string text2;
+            string minutes;
+            string seconds;
             checked {
                 this.tiks++;
             }
             this.mm = (int)Math.Round(Conversion.Int((double)(((double)this.tiks) / 60)));
             this.ss = this.tiks - (this.mm * 60);
             if (this.mm < 10) {
-                text = "0" + Conversions.ToString(this.mm) + ":";
+                minutes = "0" + Conversions.ToString(this.mm) + ":";
             } else {
-                text = Conversions.ToString(this.mm) + ":";
+                minutes = Conversions.ToString(this.mm) + ":";
             }
             if (this.ss < 10) {
-                text2 = "0" + Conversions.ToString(this.ss);
+                seconds = "0" + Conversions.ToString(this.ss);
             } else {
-                text2 = Conversions.ToString(this.ss);
+                seconds = Conversions.ToString(this.ss);
             }
-            this.Label11.Text = text + text2;
+            this.Label11.Text = minutes + seconds;
             if (this.mm == 60) {
                 this.Label11.Text = "много";
                 this.Timer2.Stop();
