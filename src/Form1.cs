@@ -822,11 +822,11 @@ namespace Золотая_арифметика_1 {
         /// </summary>
         private void DrawFrame() {
             this.g.Clear(SystemColors.Control);
-            this.g.DrawString(this.st5, this.f, Brushes.LemonChiffon, (float)(this.x - 2), (float)(this.y - 2));
-            this.g.DrawString(this.st5, this.f, Brushes.Firebrick, (float)(this.x + 3), (float)(this.y + 3));
-            this.g.DrawString(this.st5, this.f, Brushes.Sienna, (float)(this.x + 2), (float)(this.y + 2));
-            this.g.DrawString(this.st5, this.f, Brushes.Chocolate, (float)(this.x + 1), (float)(this.y + 1));
-            this.g.DrawString(this.st5, this.f, Brushes.DeepPink, (float)this.x, (float)this.y);
+            this.g.DrawString(this.st5, this.f, Brushes.LemonChiffon, this.x - 2, this.y - 2);
+            this.g.DrawString(this.st5, this.f, Brushes.Firebrick, this.x + 3, this.y + 3);
+            this.g.DrawString(this.st5, this.f, Brushes.Sienna, this.x + 2, this.y + 2);
+            this.g.DrawString(this.st5, this.f, Brushes.Chocolate, this.x + 1, this.y + 1);
+            this.g.DrawString(this.st5, this.f, Brushes.DeepPink, this.x, this.y);
             if (this.x < (((800 - this.w) / 2))) {
                 this.Timer1.Stop();
             }
@@ -852,14 +852,14 @@ namespace Золотая_арифметика_1 {
                 this.cnot++;
                 this.ProgressBar3.Value = this.cnot;
                 this.motm[1] = 3;
-                this.Label9.Text = Conversions.ToString(Conversion.Str((object)this.cnot)).TrimStart(new char[0]);
+                this.Label9.Text = Conversion.Str(this.cnot).TrimStart();
                 this.b11 = 0;
             }
             if (this.b2 == 1) {
                 this.cfalse++;
                 this.ProgressBar2.Value = this.cfalse;
                 this.motm[1] = 1;
-                this.Label8.Text = Conversions.ToString(Conversion.Str((object)this.cfalse)).TrimStart(new char[0]);
+                this.Label8.Text = Conversion.Str(this.cfalse).TrimStart();
                 this.b2 = 0;
                 this.b11 = 0;
             }
@@ -867,7 +867,7 @@ namespace Золотая_арифметика_1 {
                 this.ctrue++;
                 this.ProgressBar1.Value = this.ctrue;
                 this.motm[1] = 5;
-                this.Label7.Text = Conversions.ToString(Conversion.Str((object)this.ctrue)).TrimStart(new char[0]);
+                this.Label7.Text = Conversion.Str(this.ctrue).TrimStart();
                 this.b11 = 0;
             }
             // The current mark is the rounded average of the last up to four marks. Example:
@@ -878,13 +878,13 @@ namespace Золотая_арифметика_1 {
                     this.otm = this.motm[1];
                 }
                 if (this.t1 == 2) {
-                    this.otm = (int)Math.Round((double)(((double)(this.motm[1] + this.motm[2])) / 2));
+                    this.otm = (int)Math.Round((double)(this.motm[1] + this.motm[2]) / 2);
                 }
                 if (this.t1 == 3) {
-                    this.otm = (int)Math.Round((double)(((double)((this.motm[1] + this.motm[2]) + this.motm[3])) / 3));
+                    this.otm = (int)Math.Round((double)(this.motm[1] + this.motm[2] + this.motm[3]) / 3);
                 }
                 if (this.t1 >= 4) {
-                    this.otm = (int)Math.Round((double)(((double)(((this.motm[1] + this.motm[2]) + this.motm[3]) + this.motm[4])) / 4));
+                    this.otm = (int)Math.Round((double)(this.motm[1] + this.motm[2] + this.motm[3] + this.motm[4]) / 4);
                 }
                 if (this.otm == 1) {
                     this.otm = 2;
@@ -909,16 +909,14 @@ namespace Золотая_арифметика_1 {
                         this.Label6.ForeColor = Color.Gray;
                         break;
                 }
-                this.Label6.Text = Conversions.ToString(Conversion.Str((object)this.otm)).TrimStart(new char[0]);
+                this.Label6.Text = Conversion.Str(this.otm).TrimStart();
                 int sum = 0;
-                int num = 1;
-                int t1 = this.t1;
-                for (int i = num; i <= t1; i++) {
+                for (int i = 1; i <= this.t1; i++) {
                     checked {
                         sum += this.Iotm[i];
                     }
                 }
-                sum = (int)Math.Round((double)(((double)sum) / ((double)this.t1)));
+                sum = (int)Math.Round((double)sum / this.t1);
                 switch ((sum - 2)) {
                     case 3:
                         this.Label10.ForeColor = Color.Green;
@@ -938,7 +936,7 @@ namespace Золотая_арифметика_1 {
                 }
                 // The final grade is shown only after more than five expressions have been graded.
                 if (this.t1 > 5) {
-                    this.Label10.Text = Conversions.ToString(Conversion.Str((object)sum)).TrimStart(new char[0]);
+                    this.Label10.Text = Conversion.Str(sum).TrimStart();
                 }
             }
             this.help = 1;
@@ -976,9 +974,7 @@ namespace Золотая_арифметика_1 {
             // against Chr(150), not '-'.
             this.st1 = Strings.Replace(this.st1, "-", Conversions.ToString(Strings.Chr(150)), 1, -1, CompareMethod.Binary);
             string str = "";
-            int num2 = 1;
-            int num3 = Strings.Len(this.st1);
-            for (int i = num2; i <= num3; i++) {
+            for (int i = 1; i <= Strings.Len(this.st1); i++) {
                 if (Operators.CompareString(Conversions.ToString(Strings.GetChar(this.st1, i)), " ", false) != 0) {
                     str = str + Conversions.ToString(Strings.GetChar(this.st1, i));
                 }
@@ -1001,20 +997,16 @@ namespace Золотая_арифметика_1 {
             // k counts tokens as spaces+1, matching the Split below, provided tokens are separated
             // by single spaces.
             this.k = 1;
-            int num4 = 1;
-            int num5 = Strings.Len(this.st1);
-            for (int i = num4; i <= num5; i++) {
+            for (int i = 1; i <= Strings.Len(this.st1); i++) {
                 if (Operators.CompareString(Conversions.ToString(Strings.GetChar(this.st1, i)), " ", false) == 0) {
                     this.k++;
                 }
             }
             this.mas = Strings.Split(this.st1, " ", -1, CompareMethod.Binary);
             this.k5 = 0;
-            int num6 = 0;
-            int num7 = this.k - 1;
             // When exactly two minus tokens exist, the last one is renamed '!' so that Xstroka and
             // podskazki can tell the two apart. Three or more are left unchanged.
-            for (int l = num6; l <= num7; l++) {
+            for (int l = 0; l <= this.k - 1; l++) {
                 if (Operators.CompareString(this.mas[l], Conversions.ToString(Strings.Chr(150)), false) == 0) {
                     this.k5++;
                     this.k6 = l;
@@ -1024,10 +1016,8 @@ namespace Золотая_арифметика_1 {
                 this.mas[this.k6] = "!";
             }
             this.k5 = 0;
-            int num8 = 0;
-            int num9 = this.k - 1;
             // '#' marks the last of exactly two '+' tokens, for the same reason as '!'.
-            for (int l = num8; l <= num9; l++) {
+            for (int l = 0; l <= this.k - 1; l++) {
                 if (Operators.CompareString(this.mas[l], "+", false) == 0) {
                     this.k5++;
                     this.k6 = l;
@@ -1039,16 +1029,12 @@ namespace Золотая_арифметика_1 {
             // st13 is the tokens joined without spaces, so that character positions follow the
             // drawn text for Xstroka.
             this.st13 = "";
-            int num10 = 0;
-            int num11 = this.k - 1;
-            for (int l = num10; l <= num11; l++) {
+            for (int l = 0; l <= this.k - 1; l++) {
                 this.st13 += this.mas[l];
             }
-            int num12 = 0;
-            int num13 = this.k - 1;
             // Square brackets are removed from tokens only after st13 is built, so st13 keeps them
             // and its offsets match st1 without spaces.
-            for (int l = num12; l <= num13; l++) {
+            for (int l = 0; l <= this.k - 1; l++) {
                 this.mas[l] = Strings.Replace(this.mas[l], "[", "", 1, -1, CompareMethod.Binary);
                 this.mas[l] = Strings.Replace(this.mas[l], "]", "", 1, -1, CompareMethod.Binary);
             }
@@ -1072,14 +1058,12 @@ namespace Золотая_арифметика_1 {
                 this.TextBox1.Text = "";
             }
             this.st6 = "";
-            int num = 0;
-            int num2 = this.k - 1;
-            for (int i = num; i <= num2; i++) {
+            for (int i = 0; i <= this.k - 1; i++) {
                 this.st6 += this.mas[i];
             }
             switch ((this.help - 1)) {
                 case 0:
-                    this.Button4.Left = checked((int)(this.x + this.Xstroka(this.st6, 1)));
+                    this.Button4.Left = checked(this.x + this.Xstroka(this.st6, 1));
                     this.Button4.Top = 40;
                     this.Button4.Visible = true;
                     this.Button4.Focus();
@@ -1087,21 +1071,21 @@ namespace Золотая_арифметика_1 {
                     break;
 
                 case 1:
-                    this.Button5.Left = checked((int)(this.x + this.Xstroka(this.st6, 2)));
+                    this.Button5.Left = checked(this.x + this.Xstroka(this.st6, 2));
                     this.Button5.Top = 40;
                     this.Button5.Visible = true;
                     this.Button5.Focus();
                     break;
 
                 case 2:
-                    this.Button6.Left = checked((int)(this.x + this.Xstroka(this.st6, 3)));
+                    this.Button6.Left = checked(this.x + this.Xstroka(this.st6, 3));
                     this.Button6.Top = 40;
                     this.Button6.Visible = true;
                     this.Button6.Focus();
                     break;
 
                 case 3:
-                    this.Button7.Left = checked((int)(this.x + this.Xstroka(this.st6, 4)));
+                    this.Button7.Left = checked(this.x + this.Xstroka(this.st6, 4));
                     this.Button7.Top = 40;
                     this.Button7.Visible = true;
                     this.Button7.Focus();
@@ -1119,7 +1103,7 @@ namespace Золотая_арифметика_1 {
                 this.Button2.Enabled = false;
             }
             this.TextBox1.Focus();
-            this.Label8.Text = Conversions.ToString(Conversion.Str((object)this.cfalse)).TrimStart(new char[0]);
+            this.Label8.Text = Conversion.Str(this.cfalse).TrimStart();
         }
         /// <summary>
         /// Returns the pixel offset, from the text's left edge, of the d-th operator in evaluation
@@ -1132,9 +1116,7 @@ namespace Золотая_арифметика_1 {
             this.st12 = this.st;
             this.st12 = Strings.Replace(this.st, "-", Conversions.ToString(Strings.Chr(150)), 1, -1, CompareMethod.Binary);
             this.st11 = "";
-            int num = 1;
-            int num2 = Strings.Len(this.st1);
-            for (int i = num; i <= num2; i++) {
+            for (int i = 1; i <= Strings.Len(this.st1); i++) {
                 if (Operators.CompareString(Conversions.ToString(Strings.GetChar(this.st1, i)), " ", false) != 0) {
                     this.st11 += Conversions.ToString(Strings.GetChar(this.st1, i));
                 }
@@ -1202,14 +1184,10 @@ namespace Золотая_арифметика_1 {
         private void str_prim() {
             this.st = "";
             this.st10 = "";
-            int num = 0;
-            int num2 = this.k - 1;
-            for (int i = num; i <= num2; i++) {
+            for (int i = 0; i <= this.k - 1; i++) {
                 this.st10 = this.st10 + " " + this.mas[i];
             }
-            int num3 = 0;
-            int num4 = this.k - 1;
-            for (int i = num3; i <= num4; i++) {
+            for (int i = 0; i <= this.k - 1; i++) {
                 // Keeps only tokens whose first character code is outside 46..57 and is not '['.
                 // Numbers, including those starting with '/' or '.', are dropped, and '[' tokens
                 // are dropped too. What remains is the operators and the round brackets.
@@ -1283,9 +1261,7 @@ namespace Золотая_арифметика_1 {
             }
             // Drops the brackets so that st contains only operator symbols, one per hint step.
             this.st = "";
-            int num11 = 1;
-            int num12 = Strings.Len(left);
-            for (int i = num11; i <= num12; i++) {
+            for (int i = 1; i <= Strings.Len(left); i++) {
                 if (((Operators.CompareString(Conversions.ToString(Strings.GetChar(left, i)), ")", false) != 0) & (Operators.CompareString(Conversions.ToString(Strings.GetChar(left, i)), "(", false) != 0))) {
                     this.st += Conversions.ToString(Strings.GetChar(left, i));
                 }
@@ -1410,17 +1386,13 @@ namespace Золотая_арифметика_1 {
         /// exactly 1..n.
         /// </summary>
         private void Gener_Stroki() {
-            int num = 1;
-            int n = this.n;
-            for (int i = num; i <= n; i++) {
+            for (int i = 1; i <= this.n; i++) {
                 int repeat;
                 do {
                     repeat = 0;
                     // Rnd is in [0,1), so Fix(n*Rnd)+1 lies in 1..n.
-                    this.a[i] = (int)Math.Round((double)((float)(Conversion.Fix((float)this.n * VBMath.Rnd()) + 1f)));
-                    int num5 = 1;
-                    int num6 = i - 1;
-                    for (int j = num5; j <= num6; j++) {
+                    this.a[i] = (int)Math.Round(Conversion.Fix(this.n * VBMath.Rnd()) + 1f);
+                    for (int j = 1; j <= i - 1; j++) {
                         if (this.a[i] == this.a[j]) {
                             repeat = 1;
                         }
@@ -1455,22 +1427,22 @@ namespace Золотая_арифметика_1 {
         private void Button4_MouseDown(object sender, MouseEventArgs e) {
             this.Button4.Font = this.f1;
             this.Button4.ForeColor = Color.Blue;
-            this.Button4.Text = Conversions.ToString(Conversion.Str((object)this.r[1])).TrimStart(new char[0]);
+            this.Button4.Text = Conversion.Str(this.r[1]).TrimStart();
         }
         private void Button5_MouseDown(object sender, MouseEventArgs e) {
             this.Button5.Font = this.f1;
             this.Button5.ForeColor = Color.Blue;
-            this.Button5.Text = Conversions.ToString(Conversion.Str((object)this.r[2])).TrimStart(new char[0]);
+            this.Button5.Text = Conversion.Str(this.r[2]).TrimStart();
         }
         private void Button6_MouseDown(object sender, MouseEventArgs e) {
             this.Button6.Font = this.f1;
             this.Button6.ForeColor = Color.Blue;
-            this.Button6.Text = Conversions.ToString(Conversion.Str((object)this.r[3])).TrimStart(new char[0]);
+            this.Button6.Text = Conversion.Str(this.r[3]).TrimStart();
         }
         private void Button7_MouseDown(object sender, MouseEventArgs e) {
             this.Button7.Font = this.f1;
             this.Button7.ForeColor = Color.Blue;
-            this.Button7.Text = Conversions.ToString(Conversion.Str((object)this.r[4])).TrimStart(new char[0]);
+            this.Button7.Text = Conversion.Str(this.r[4]).TrimStart();
         }
         private void Button4_MouseUp(object sender, MouseEventArgs e) {
             this.Button4.Font = this.f2;
@@ -1505,9 +1477,7 @@ namespace Золотая_арифметика_1 {
             int pos = 0;
             if (this.help == 1) {
                 this.st9 = "";
-                int num = 0;
-                int num2 = this.k - 1;
-                for (int i = num; i <= num2; i++) {
+                for (int i = 0; i <= this.k - 1; i++) {
                     this.st9 = this.st9 + " " + this.mas[i];
                 }
                 this.st9 = this.st9.Trim();
@@ -1576,7 +1546,7 @@ namespace Золотая_арифметика_1 {
                 }
                 // The operator slot now holds its result, so a later step that finds this slot
                 // uses the merged value.
-                this.mas1[pos] = Conversions.ToString(Conversion.Str((object)this.r[step])).TrimStart(new char[0]);
+                this.mas1[pos] = Conversion.Str(this.r[step]).TrimStart();
                 // After the first three steps, the result is copied outward over every adjacent
                 // number-like token, meaning digits or a '+' or '-' sign followed by more
                 // characters. The next operator that touches either side then reads the combined
@@ -1617,7 +1587,7 @@ namespace Золотая_арифметика_1 {
         private void Button11_Click(object sender, EventArgs e) {
             this.b11++;
             bool flag = true;
-            for (int i = Strings.Len(this.TextBox1.Text); i >= 1; i += -1) {
+            for (int i = Strings.Len(this.TextBox1.Text); i >= 1; i--) {
                 flag &= ((Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) >= 0x30) & (Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) <= 0x39)) | (((i == 1) & (Strings.Len(this.TextBox1.Text) > 1)) & (Strings.Asc(Strings.GetChar(this.TextBox1.Text, 1)) == 0x2d));
             }
             if ((((Operators.CompareString(this.TextBox1.Text, "", false) != 0) & (Strings.Len(this.TextBox1.Text) <= 3)) & flag)) {
@@ -1628,7 +1598,7 @@ namespace Золотая_арифметика_1 {
                 }
                 // The comparison is textual against r[4] in the same Str-and-trim form, so leading
                 // zeros or a '+' sign count as wrong.
-                if (Operators.CompareString(Strings.Trim(this.TextBox1.Text), Conversions.ToString(Conversion.Str((object)this.r[4])).TrimStart(new char[0]), false) == 0) {
+                if (Operators.CompareString(Strings.Trim(this.TextBox1.Text), Conversion.Str(this.r[4]).TrimStart(), false) == 0) {
                     this.Label1.Text = "Правильно!";
                 } else {
                     this.Label1.Text = "Неверно  ";
@@ -1676,7 +1646,7 @@ namespace Золотая_арифметика_1 {
             checked {
                 this.tiks++;
             }
-            this.mm = (int)Math.Round(Conversion.Int((double)(((double)this.tiks) / 60)));
+            this.mm = (int)Math.Round(Conversion.Int((double)this.tiks / 60));
             this.ss = this.tiks - (this.mm * 60);
             if (this.mm < 10) {
                 minutes = "0" + Conversions.ToString(this.mm) + ":";
