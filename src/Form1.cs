@@ -958,10 +958,10 @@ namespace Золотая_арифметика_1 {
             }
             // t1 reaches 81 only after the 80th expression has been graded. The form then closes
             // and disposes the shared Graphics first.
-            if (this.t1 == 0x51) {
+            if (this.t1 == this.n + 1) {
                 this.Timer2.Stop();
             }
-            if (this.t1 == 0x51) {
+            if (this.t1 == this.n + 1) {
                 this.Timer1.Stop();
                 this.g.Dispose();
                 this.Close();
@@ -1591,7 +1591,7 @@ namespace Золотая_арифметика_1 {
                 flag &= ((Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) >= 0x30) & (Strings.Asc(Strings.GetChar(this.TextBox1.Text, i)) <= 0x39)) | (((i == 1) & (Strings.Len(this.TextBox1.Text) > 1)) & (Strings.Asc(Strings.GetChar(this.TextBox1.Text, 1)) == 0x2d));
             }
             if ((((Operators.CompareString(this.TextBox1.Text, "", false) != 0) & (Strings.Len(this.TextBox1.Text) <= 3)) & flag)) {
-                if (this.t1 == 80) {
+                if (this.t1 == this.n) {
                     this.Button1.Text = "Финиш";
                 } else {
                     this.Button1.Text = "Дальше";
